@@ -21,7 +21,7 @@ public class DBaseTests
 	[Fact]
 	public void ScoresComeBackTenAtMostBestFirst()
 	{
-		string name = "a" + Guid.NewGuid().ToString("N"), other = "b" + Guid.NewGuid().ToString("N");
+		string name = Screens.NewName(), other = Screens.NewName();
 		int top = new DBase().getScores().Cast<Highscore>().Select(h => h.getScore()).DefaultIfEmpty(0).Max();
 		for (int score = top + 1; score <= top + 11; score++)
 		{
