@@ -47,13 +47,34 @@ public static class Program
 			case "type":
 				GUI.typed = rest;
 				break;
+			case "key":
+				words.Skip(1).ToList().ForEach(key => Input.keys.Add(Enum.Parse<KeyCode>(key)));
+				break;
+			case "press":
+			case "release":
+				Input.mousePosition = new Vector3(float.Parse(words[1]), float.Parse(words[2]), 0);
+				(words[0] == "press" ? Input.buttonDown : Input.buttonUp)[0] = true;
+				break;
+			case "rpress":
+				Input.buttonDown[1] = true;
+				break;
+			case "wait":
+				return Frames((int) (float.Parse(rest) / Time.deltaTime));
+			// Unity's physics would send these.
+			case "hit":
+				GameObject.FindGameObjectWithTag("ball").SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.FindGameObjectWithTag(rest) });
+				break;
+			case "trigger":
+				GameObject.FindGameObjectWithTag("powerup").SendMessage("OnTriggerEnter", GameObject.FindGameObjectWithTag("basketball").GetComponent(typeof(Collider)));
+				break;
 		}
 		return Frames(1);
 	}
 
 	/// <summary>
 	/// Runs the frames, then frames without input until one loads no scene, and returns the
-	/// scene's index and what OnGUI drew, one item a line.
+	/// scene's index and what OnGUI drew, one item a line; then where the live ball is on the
+	/// screen, which Unity would draw, and the force it was given.
 	/// </summary>
 	static string Frames(int count)
 	{
@@ -66,6 +87,12 @@ public static class Program
 		}
 		StringBuilder screen = new StringBuilder("scene " + Application.loadedLevel + "\n");
 		GUI.drawn.ForEach(item => screen.AppendLine(item));
+		GameObject ball = GameObject.FindGameObjectWithTag("ball");
+		if (ball != null)
+		{
+			Vector3 at = Camera.mainCamera.WorldToScreenPoint(ball.transform.position), force = ball.rigidbody.force;
+			screen.AppendLine($"ball at {at.x:0} {at.y:0}" + (force == default ? "" : $", force {force.x:0.#} {force.y:0.#} {force.z:0.#}"));
+		}
 		return screen.ToString();
 	}
 
@@ -75,7 +102,7 @@ public static class Program
 		Assets(new GameObject(typeof(T).Name).AddComponent<T>());
 	}
 
-	/// <summary>The game: a camera, GameScript with its prefabs, and the objects the ball meets.</summary>
+	/// <summary>The game: a camera, GameScript with its prefabs, the power-up and what the ball meets.</summary>
 	static void Game()
 	{
 		new GameObject("Main Camera").AddComponent<Camera>();
@@ -94,6 +121,10 @@ public static class Program
 		powerup.AddComponent<Renderer>();
 		powerup.AddComponent<PowerScript>();
 		Tagged("hoopNet").AddComponent<Renderer>();
+		foreach (string tag in new[] { "goal", "floor", "wall", "hoop", "baskitPlate" })
+		{
+			Tagged(tag);
+		}
 	}
 
 	static GameObject Tagged(string tag)

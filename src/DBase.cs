@@ -43,7 +43,6 @@ public class DBase
 	{
 		try
 		{
-			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
 			Save save = (Save) null;
 			int passW = 0;
 			
@@ -58,6 +57,8 @@ public class DBase
 					break;
 				}
 			}
+
+			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
 
 			// The ?name form is the placeholder prefix Connector/NET accepts for parameters.
 			comm = new MySqlCommand("INSERT INTO save (password, life, time, score, tscore, level) VALUES(?password, ?life, ?time, ?score, ?tscore, ?level)", (MySqlConnection) conn);
