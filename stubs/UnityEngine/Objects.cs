@@ -173,7 +173,7 @@ namespace UnityEngine
 	{
 		private static readonly float tan = (float) Math.Tan(Math.PI / 6);
 
-		public static Camera mainCamera => (Camera) GameObject.Live(Application.scene).Select(o => o.GetComponent(typeof(Camera))).FirstOrDefault(c => c != null);
+		public static Camera mainCamera => GameObject.Live(Application.scene).SelectMany(o => o.parts).OfType<Camera>().FirstOrDefault();
 
 		/// <summary>Screen (0, 0) is the bottom left; z is the depth in front of the camera.</summary>
 		public Vector3 ScreenToWorldPoint(Vector3 point)
