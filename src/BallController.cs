@@ -127,6 +127,7 @@ public class BallController : MonoBehaviour
 		if (Input.GetMouseButtonUp(0) && this.clicked == flag)
 		{
 			this.released = true;
+			this.clicked = false;
 			((Rigidbody) base.transform.gameObject.GetComponent(typeof(Rigidbody))).useGravity = true;
 			this.mReleaPos = this.getMousePosition();
 			((Rigidbody) base.transform.gameObject.GetComponent(typeof(Rigidbody))).AddRelativeForce(Vector3.up * this.getPower(this.mClickPos, this.mReleaPos, false) * 400);

@@ -79,6 +79,9 @@ public class DBase
 			
 			comm.ExecuteNonQuery();
 
+			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
+
 			return passW;
 		}
 		catch (Exception ex)
@@ -146,6 +149,9 @@ public class DBase
 			pscore = (MySqlParameter) this.comm.Parameters.AddWithValue("?score", score);
 			
 			comm.ExecuteNonQuery();
+
+			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
 		}
 		catch (Exception ex)
 		{

@@ -101,13 +101,13 @@ public class GameScript : MonoBehaviour {
 	}
 	
 	public static void save(){
-		if(Input.GetKey(KeyCode.K) && Input.GetKey(KeyCode.LeftControl)){
+		if(Input.GetKeyDown(KeyCode.K) && Input.GetKey(KeyCode.LeftControl)){
 			DBase db = new DBase();
 			Debug.Log(score);
 			Debug.Log(gameScore);
-			// The total stored is PlayerScore plus this level's points, which LoadScript later
+			// The total stored is earlier levels plus this level's points, which LoadScript later
 			// writes back to PlayerScore.
-			password = db.addSave(getLife(), timeLeft, gameScore, PlayerPrefs.GetInt("PlayerScore")+gameScore, PlayerPrefs.GetInt("Level"));
+			password = db.addSave(getLife(), timeLeft, gameScore, score+gameScore, PlayerPrefs.GetInt("Level"));
 		}
 	}
 	
@@ -115,9 +115,9 @@ public class GameScript : MonoBehaviour {
 		
 		wldLef = Camera.mainCamera.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
 		wldRig = Camera.mainCamera.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
-		// Top is read at screen y 0 and bottom at Screen.height, as the code stands.
-		wldTop = Camera.mainCamera.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
-		wldBot = Camera.mainCamera.ScreenToWorldPoint(new Vector3(0, Screen.height, 0)).y;
+		// Screen y 0 is the bottom edge, so top is read at Screen.height.
+		wldTop = Camera.mainCamera.ScreenToWorldPoint(new Vector3(0, Screen.height, 0)).y;
+		wldBot = Camera.mainCamera.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
 	}
 	
 	void OnGUI(){

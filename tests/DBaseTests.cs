@@ -10,10 +10,11 @@ public class DBaseTests
 	[Fact]
 	public void SaveComesBackByItsCode()
 	{
-		int code = new DBase().addSave(3, 42, 6, 16, 2);
+		DBase db = new DBase();
+		int code = db.addSave(3, 42, 6, 16, 2);
 
 		Assert.InRange(code, 11111, 99998);
-		Save save = new DBase().getSaveByPassword(code);
+		Save save = db.getSaveByPassword(code);
 		Assert.Equal(new[] { 3, 42, 6, 16, 2 }, new[] { save.getLife(), save.getTime(), save.getScore(), save.getTScore(), save.getLevel() });
 		Assert.Null(new DBase().getSaveByPassword(100000));
 	}
@@ -22,17 +23,18 @@ public class DBaseTests
 	public void ScoresComeBackTenAtMostBestFirst()
 	{
 		string name = Screens.NewName(), other = Screens.NewName();
-		int top = new DBase().getScores().Cast<Highscore>().Select(h => h.getScore()).DefaultIfEmpty(0).Max();
+		DBase db = new DBase();
+		int top = db.getScores().Cast<Highscore>().Select(h => h.getScore()).DefaultIfEmpty(0).Max();
 		for (int score = top + 1; score <= top + 11; score++)
 		{
-			new DBase().addScore(name, score);
+			db.addScore(name, score);
 		}
-		new DBase().addScore(other, top + 12);
+		db.addScore(other, top + 12);
 
-		Highscore[] best = new DBase().getScores().Cast<Highscore>().ToArray();
+		Highscore[] best = db.getScores().Cast<Highscore>().ToArray();
 		Assert.Equal(Enumerable.Range(top + 3, 10).Reverse(), best.Select(h => h.getScore()));
 		Assert.Equal(other, best[0].getName());
-		Highscore[] mine = new DBase().getScoresByUsername(name).Cast<Highscore>().ToArray();
+		Highscore[] mine = db.getScoresByUsername(name).Cast<Highscore>().ToArray();
 		Assert.Equal(Enumerable.Range(top + 2, 10).Reverse(), mine.Select(h => h.getScore()));
 		Assert.All(mine, h => Assert.Equal(name, h.getName()));
 	}

@@ -54,6 +54,9 @@ public class GameTests
 		Assert.Equal(308, force.x, 0.5);
 		Assert.Equal(308, force.y, 0.5);
 		Assert.True(Ball.rigidbody.useGravity);
+		Program.Run("press 410 290");
+		Program.Run("release 310 190");
+		Assert.Equal(force, Ball.rigidbody.force);
 	}
 
 	[Fact]
@@ -119,9 +122,20 @@ public class GameTests
 		string screen = Play("click Play Game", "hit goal", "hit floor", "key LeftControl K");
 		Console.SetOut(console);
 		Assert.DoesNotContain("Exception", log.ToString());
-		string code = screen.Split('\n').Single(line => line.StartsWith("Game Saved! Password: ")).Substring(22);
+		string code = Code(screen);
+		Input.keys.UnionWith(new[] { KeyCode.LeftControl, KeyCode.K });
+		string held = Code(Program.Run("wait 0"));
+		Input.keys.UnionWith(new[] { KeyCode.LeftControl, KeyCode.K });
+		Assert.Equal(held, Code(Program.Run("wait 0")));
 
 		Assert.StartsWith("scene 1\nLevel 1\n58\n2/4\nHere we go!\n2\n", Play("click Load Game", "type " + code, "click Load"));
 		Assert.Equal(4, Lives);
+		string again = Code(Program.Run("key LeftControl K"));
+		Assert.StartsWith("scene 1\nLevel 1\n57\n2/4\nHere we go!\n2\n", Play("click Load Game", "type " + again, "click Load"));
+	}
+
+	static string Code(string screen)
+	{
+		return screen.Split('\n').Single(line => line.StartsWith("Game Saved! Password: ")).Substring(22);
 	}
 }

@@ -50,7 +50,8 @@ namespace UnityEngine
 
 			destroyed.ForEach(o => scene.Remove(o));
 			destroyed.Clear();
-			Input.keys.Clear();
+			Input.held = Input.keys;
+			Input.keys = new HashSet<KeyCode>();
 			Input.buttonDown = new bool[2];
 			Input.buttonUp = new bool[2];
 			GUI.clicked = GUI.typed = null;
@@ -118,13 +119,19 @@ namespace UnityEngine
 	/// <summary>What the host holds down this frame.</summary>
 	public static class Input
 	{
-		public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+		public static HashSet<KeyCode> keys = new HashSet<KeyCode>(), held = new HashSet<KeyCode>();
 		public static bool[] buttonDown = new bool[2], buttonUp = new bool[2];
 		public static Vector3 mousePosition;
 
 		public static bool GetKey(KeyCode key)
 		{
 			return keys.Contains(key);
+		}
+
+		/// <summary>True in the frame a key goes down: held now and not in the frame before.</summary>
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return keys.Contains(key) && !held.Contains(key);
 		}
 
 		public static bool GetMouseButtonDown(int button)
