@@ -12,11 +12,7 @@ using UnityScript.Lang;
 [System.Serializable]
 public class DBase
 {
-	/// <summary>
-	/// Held as object and driven through UnityRuntimeServices.Invoke for Open, Close and Dispose.
-	/// The SQL calls cast it back to MySqlConnection.
-	/// </summary>
-	private System.Object conn;
+	private MySqlConnection conn;
 	private MySqlCommand comm;
 	public System.Object lol;
 
@@ -26,8 +22,8 @@ public class DBase
 		{
 			// Pooling is on, so Close and Dispose return the underlying link to the pool rather
 			// than tearing it down.
-			String l = "Server=localhost;Database=gaming;UserID=root;Password=;Pooling=true;";
-			conn = new MySqlConnection(l);
+			String connectionString = "Server=localhost;Database=gaming;UserID=root;Password=;Pooling=true;";
+			conn = new MySqlConnection(connectionString);
 		}
 		catch (Exception ex)
 		{
@@ -43,7 +39,7 @@ public class DBase
 	{
 		try
 		{
-			Save save = (Save) null;
+			Save save = null;
 			int passW = 0;
 			
 			// Draws codes until one matches no existing row, so codes stay unique among saves.
@@ -58,29 +54,22 @@ public class DBase
 				}
 			}
 
-			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Open();
 
 			// The ?name form is the placeholder prefix Connector/NET accepts for parameters.
-			comm = new MySqlCommand("INSERT INTO save (password, life, time, score, tscore, level) VALUES(?password, ?life, ?time, ?score, ?tscore, ?level)", (MySqlConnection) conn);
+			comm = new MySqlCommand("INSERT INTO save (password, life, time, score, tscore, level) VALUES(?password, ?life, ?time, ?score, ?tscore, ?level)", conn);
 
-			MySqlParameter password = (MySqlParameter) null;
-			MySqlParameter plife = (MySqlParameter) null;
-			MySqlParameter ptime = (MySqlParameter) null;
-			MySqlParameter pscore = (MySqlParameter) null;
-			MySqlParameter ptscore = (MySqlParameter) null;
-			MySqlParameter lvl = (MySqlParameter) null;
-
-			password = (MySqlParameter) this.comm.Parameters.AddWithValue("?password", passW);
-			plife = (MySqlParameter) this.comm.Parameters.AddWithValue("?life", life);
-			ptime = (MySqlParameter) this.comm.Parameters.AddWithValue("?time", time);
-			ptime = (MySqlParameter) this.comm.Parameters.AddWithValue("?score", score);
-			ptime = (MySqlParameter) this.comm.Parameters.AddWithValue("?tscore", tscore);
-			ptime = (MySqlParameter) this.comm.Parameters.AddWithValue("?level", level);
+			this.comm.Parameters.AddWithValue("?password", passW);
+			this.comm.Parameters.AddWithValue("?life", life);
+			this.comm.Parameters.AddWithValue("?time", time);
+			this.comm.Parameters.AddWithValue("?score", score);
+			this.comm.Parameters.AddWithValue("?tscore", tscore);
+			this.comm.Parameters.AddWithValue("?level", level);
 			
 			comm.ExecuteNonQuery();
 
-			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Close();
+			conn.Dispose();
 
 			return passW;
 		}
@@ -99,15 +88,13 @@ public class DBase
 	{
 		try
 		{
-			Save save = (Save) null;
-			save = (Save) null;
-			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
+			Save save = null;
+			conn.Open();
 
-			comm = new MySqlCommand("SELECT life, time, score, tscore, level FROM save WHERE password = ?password", (MySqlConnection) conn);
+			comm = new MySqlCommand("SELECT life, time, score, tscore, level FROM save WHERE password = ?password", conn);
 
-			MySqlParameter passW = (MySqlParameter) null;
-			passW = (MySqlParameter) this.comm.Parameters.AddWithValue("?password", password);
-			MySqlDataReader result = (MySqlDataReader) comm.ExecuteReader();
+			this.comm.Parameters.AddWithValue("?password", password);
+			MySqlDataReader result = comm.ExecuteReader();
 
 			// If several rows match, the last one read wins.
 			while (result.Read())
@@ -118,8 +105,8 @@ public class DBase
 				
 			}
 
-			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Close();
+			conn.Dispose();
 
 			return save;
 		}
@@ -138,20 +125,17 @@ public class DBase
 	{
 		try
 		{
-			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Open();
 			
-			comm = new MySqlCommand("INSERT INTO highscores (username, score) VALUES(?name, ?score)", (MySqlConnection) conn);
+			comm = new MySqlCommand("INSERT INTO highscores (username, score) VALUES(?name, ?score)", conn);
 			
-			MySqlParameter plName = (MySqlParameter) null;
-			MySqlParameter pscore = (MySqlParameter) null;
-
-			plName = (MySqlParameter) this.comm.Parameters.AddWithValue("?name", name);
-			pscore = (MySqlParameter) this.comm.Parameters.AddWithValue("?score", score);
+			this.comm.Parameters.AddWithValue("?name", name);
+			this.comm.Parameters.AddWithValue("?score", score);
 			
 			comm.ExecuteNonQuery();
 
-			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Close();
+			conn.Dispose();
 		}
 		catch (Exception ex)
 		{
@@ -167,23 +151,21 @@ public class DBase
 	{
 		try
 		{
-			Level level = (Level) null;
-			level = (Level) null;
-			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
+			Level level = null;
+			conn.Open();
 			
-			comm = new MySqlCommand("SELECT level_id AS lev_id, name AS name, floor AS floor, duration AS duration, speed AS speed, score AS score FROM levels WHERE level_id = ?lev_id", (MySqlConnection) conn);
+			comm = new MySqlCommand("SELECT level_id AS lev_id, name AS name, floor AS floor, duration AS duration, speed AS speed, score AS score FROM levels WHERE level_id = ?lev_id", conn);
 
-			MySqlParameter plevid = (MySqlParameter) null;
-			plevid = (MySqlParameter) this.comm.Parameters.AddWithValue("?lev_id", lev_id);
-			MySqlDataReader result = (MySqlDataReader) comm.ExecuteReader();
+			this.comm.Parameters.AddWithValue("?lev_id", lev_id);
+			MySqlDataReader result = comm.ExecuteReader();
 			
 			while (result.Read())
 			{
 				level = new Level(int.Parse(System.Convert.ToString(result["lev_id"])), System.Convert.ToString(result["name"]), System.Convert.ToString(result["floor"]), int.Parse(System.Convert.ToString(result["duration"])), int.Parse(System.Convert.ToString(result["speed"])), int.Parse(System.Convert.ToString(result["score"])));
 			}
 
-			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Close();
+			conn.Dispose();
 
 			return level;
 		}
@@ -199,21 +181,21 @@ public class DBase
 		try
 		{
 			UnityScript.Lang.Array scores = new UnityScript.Lang.Array();
-			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Open();
 			
 			// Top ten by score, highest first. Ties come back in whatever order the server returns
 			// them.
-			comm = new MySqlCommand("SELECT user_id AS user_id, username AS name, score AS score FROM highscores ORDER BY score DESC LIMIT 10", (MySqlConnection) conn);
+			comm = new MySqlCommand("SELECT user_id AS user_id, username AS name, score AS score FROM highscores ORDER BY score DESC LIMIT 10", conn);
 
-			MySqlDataReader result = (MySqlDataReader) comm.ExecuteReader();
+			MySqlDataReader result = comm.ExecuteReader();
 			
 			while (result.Read())
 			{
 				scores.Add(new Highscore(int.Parse(System.Convert.ToString(result["user_id"])), System.Convert.ToString(result["name"]), int.Parse(System.Convert.ToString(result["score"]))));
 			}
 			
-			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Close();
+			conn.Dispose();
 
 			return scores;
 		}
@@ -229,23 +211,22 @@ public class DBase
 		try
 		{
 			UnityScript.Lang.Array scores = new UnityScript.Lang.Array();
-			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Open();
 			
 			// Same top-ten shape as getScores, limited to one username.
-			comm = new MySqlCommand("SELECT user_id AS user_id, username AS name, score AS score FROM highscores WHERE username = ?username ORDER BY score DESC LIMIT 10", (MySqlConnection) conn);
+			comm = new MySqlCommand("SELECT user_id AS user_id, username AS name, score AS score FROM highscores WHERE username = ?username ORDER BY score DESC LIMIT 10", conn);
 
-			MySqlParameter userN = (MySqlParameter) null;
-			userN = (MySqlParameter) this.comm.Parameters.AddWithValue("?username", username);
+			this.comm.Parameters.AddWithValue("?username", username);
 			
-			MySqlDataReader result = (MySqlDataReader) comm.ExecuteReader();
+			MySqlDataReader result = comm.ExecuteReader();
 			
 			while (result.Read())
 			{
 				scores.Add(new Highscore(int.Parse(System.Convert.ToString(result["user_id"])), System.Convert.ToString(result["name"]), int.Parse(System.Convert.ToString(result["score"]))));
 			}
 			
-			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Close();
+			conn.Dispose();
 
 			return scores;
 		}
@@ -260,24 +241,23 @@ public class DBase
 	{
 		try
 		{
-			UnityScript.Lang.Array scores = new UnityScript.Lang.Array();
-			UnityRuntimeServices.Invoke(conn, "Open", new System.Object[]{}, typeof(MonoBehaviour));
+			UnityScript.Lang.Array levels = new UnityScript.Lang.Array();
+			conn.Open();
 			
 			// Ordered by level_id, so position in the array follows the level number.
-			comm = new MySqlCommand("SELECT level_id AS lev_id, name AS name, floor AS floor, duration AS duration, speed AS speed, score AS score FROM levels ORDER BY level_id", (MySqlConnection) conn);
+			comm = new MySqlCommand("SELECT level_id AS lev_id, name AS name, floor AS floor, duration AS duration, speed AS speed, score AS score FROM levels ORDER BY level_id", conn);
 
-
-			MySqlDataReader result = (MySqlDataReader) comm.ExecuteReader();
+			MySqlDataReader result = comm.ExecuteReader();
 			
 			while (result.Read())
 			{
-				scores.Add(new Level(int.Parse(System.Convert.ToString(result["lev_id"])), System.Convert.ToString(result["name"]), System.Convert.ToString(result["floor"]), int.Parse(System.Convert.ToString(result["duration"])), int.Parse(System.Convert.ToString(result["speed"])), int.Parse(System.Convert.ToString(result["score"]))));
+				levels.Add(new Level(int.Parse(System.Convert.ToString(result["lev_id"])), System.Convert.ToString(result["name"]), System.Convert.ToString(result["floor"]), int.Parse(System.Convert.ToString(result["duration"])), int.Parse(System.Convert.ToString(result["speed"])), int.Parse(System.Convert.ToString(result["score"]))));
 			}
 			
-			UnityRuntimeServices.Invoke(conn, "Close", new System.Object[]{}, typeof(MonoBehaviour));
-			UnityRuntimeServices.Invoke(conn, "Dispose", new System.Object[]{}, typeof(MonoBehaviour));
+			conn.Close();
+			conn.Dispose();
 
-			return scores;
+			return levels;
 		}
 		catch (Exception ex)
 		{
