@@ -29,7 +29,7 @@ public class BallController : MonoBehaviour
 	
 	private System.Boolean moveDirection;
 	
-	private System.Object speed;
+	private System.Int32 speed;
 	
 	public virtual void Start()
 	{
@@ -49,7 +49,7 @@ public class BallController : MonoBehaviour
 		{
 			GameObject.FindGameObjectWithTag("powerup").renderer.material.color = Color.red;
 		}
-		GameObject[] gameObject = GameObject.FindGameObjectsWithTag("basketball");
+		GameObject[] balls = GameObject.FindGameObjectsWithTag("basketball");
 		// Level 1 keeps the scene's default material, and levels 2, 3 and 4 swap in tennis, beach
 		// and softball. Any other id also keeps the default.
 		if (PlayerPrefs.GetInt("Level") == 1)
@@ -58,33 +58,27 @@ public class BallController : MonoBehaviour
 		}
 		if (PlayerPrefs.GetInt("Level") == 2)
 		{
-			System.Int32 i = 0;
-			GameObject[] array = gameObject;
-			for (System.Int32 len = ((System.Array) array).Length; i < len; i++)
+			for (System.Int32 i = 0; i < balls.Length; i++)
 			{
-				array[i].renderer.material = this.tennis;
+				balls[i].renderer.material = this.tennis;
 			}
 		}
 		else
 		{
 			if (PlayerPrefs.GetInt("Level") == 3)
 			{
-				System.Int32 num = 0;
-				GameObject[] array = gameObject;
-				for (System.Int32 len = ((System.Array) array).Length; num < len; num++)
+				for (System.Int32 i = 0; i < balls.Length; i++)
 				{
-					array[num].renderer.material = this.beach;
+					balls[i].renderer.material = this.beach;
 				}
 			}
 			else
 			{
 				if (PlayerPrefs.GetInt("Level") == 4)
 				{
-					System.Int32 j = 0;
-					GameObject[] array = gameObject;
-					for (System.Int32 len = ((System.Array) array).Length; j < len; j++)
+					for (System.Int32 i = 0; i < balls.Length; i++)
 					{
-						array[j].renderer.material = this.softball;
+						balls[i].renderer.material = this.softball;
 					}
 				}
 			}
@@ -102,20 +96,19 @@ public class BallController : MonoBehaviour
 	
 	private void getClick()
 	{
-		System.Boolean flag = true;
 		// A press counts only after the bob has stopped and before the throw.
 		if (Input.GetMouseButtonDown(0) && !this.released && !this.move)
 		{
-			Single num = base.transform.position.x - 0.5f;
-			Single num2 = base.transform.position.x + 0.5f;
-			Single num3 = base.transform.position.y - 0.5f;
-			Single num4 = base.transform.position.y + 0.5f;
-			Vector3 vector = this.getMousePosition();
+			Single left = base.transform.position.x - 0.5f;
+			Single right = base.transform.position.x + 0.5f;
+			Single bottom = base.transform.position.y - 0.5f;
+			Single top = base.transform.position.y + 0.5f;
+			Vector3 mousePosition = this.getMousePosition();
 			// The press must land inside a 1 by 1 world-unit square centred on the ball.
-			if (vector.x > num && vector.x < num2 && vector.y > num3 && vector.y < num4)
+			if (mousePosition.x > left && mousePosition.x < right && mousePosition.y > bottom && mousePosition.y < top)
 			{
 				this.clicked = true;
-				this.mClickPos = vector;
+				this.mClickPos = mousePosition;
 			}
 			GameObject.FindGameObjectWithTag("basketball").renderer.material.color = Color.green;
 		}
@@ -124,7 +117,7 @@ public class BallController : MonoBehaviour
 		{
 			this.clicked = false;
 		}
-		if (Input.GetMouseButtonUp(0) && this.clicked == flag)
+		if (Input.GetMouseButtonUp(0) && this.clicked)
 		{
 			this.released = true;
 			this.clicked = false;
@@ -205,11 +198,11 @@ public class BallController : MonoBehaviour
 			}
 			if (this.moveDirection)
 			{
-				base.transform.Translate((Vector3)(Vector3.up * Convert.ToSingle(this.speed) * Time.deltaTime));
+				base.transform.Translate(Vector3.up * this.speed * Time.deltaTime);
 			}
 			else
 			{
-				base.transform.Translate((Vector3)(Vector3.up * Convert.ToSingle(this.speed) * -1 * Time.deltaTime));
+				base.transform.Translate(Vector3.up * this.speed * -1 * Time.deltaTime);
 			}
 		}
 	}
