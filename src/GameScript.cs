@@ -54,7 +54,7 @@ public class GameScript : MonoBehaviour {
 		// Lives are laid out 0.5 apart starting at x = -1, e.g. five lives at -1, -0.5, 0, 0.5, 1.
 		// addLife uses the same spacing.
 		for(int i=0; i<lifeNo; xAxis += 0.5f, i++){
-			Rigidbody lifeObject = (Rigidbody)Instantiate(lifeStatic, new Vector3(xAxis, -1.3f, 2.8f), Quaternion.identity);
+			Instantiate(lifeStatic, new Vector3(xAxis, -1.3f, 2.8f), Quaternion.identity);
 		}
 		
 		

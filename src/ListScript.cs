@@ -28,9 +28,7 @@ public class ListScript : MonoBehaviour {
 		GUI.skin = this.content;
 		DBase db = new DBase();
 		
-		UnityScript.Lang.Array scores = null;
-	
-		scores = db.getScores();
+		UnityScript.Lang.Array scores = db.getScores();
 		
 		int startY = 200;
 		int i = 1;

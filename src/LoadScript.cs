@@ -40,8 +40,7 @@ public class LoadScript : MonoBehaviour {
 
 			DBase db = new DBase();
 			try{
-				Save sc = null;
-				sc = db.getSaveByPassword(int.Parse(password.ToString()));
+				Save sc = db.getSaveByPassword(int.Parse(password));
 				if(sc!=null){
 					
 					// Set everything from save
