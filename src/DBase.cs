@@ -3,7 +3,6 @@ using UnityEngine;
 using MySql.Data;
 using MySql.Data.Types;
 using MySql.Data.MySqlClient;
-using UnityScript.Lang;
 
 /// <summary>
 /// Data access for the save, highscores and levels tables. Every method logs any exception and
